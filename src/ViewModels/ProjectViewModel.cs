@@ -1,6 +1,11 @@
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Windows;
+using System.Windows.Input;
 using System.Xml.Linq;
+
+using Organizer.Commands;
+using Avalon.Windows.Dialogs;
 
 namespace Organizer.ViewModels
 {
@@ -10,6 +15,50 @@ namespace Organizer.ViewModels
     /// </summary>
     public class ProjectViewModel : ViewModelBase
     {
+        #region Commands
+
+        #region AddFolderCommand
+        private ICommand addFolderCommand;
+
+        /// <summary>
+        /// Provides the command associated with the add folder button.
+        /// </summary>
+        public ICommand AddFolderCommand
+        {
+            get
+            {
+                if (addFolderCommand == null)
+                {
+                    addFolderCommand = new DelegateCommand(AddFolder);
+                }
+
+                return addFolderCommand;
+            }
+        }
+        #endregion
+
+        #region DropCommand
+        private ICommand dropCommand;
+
+        /// <summary>
+        /// Provides the command associated with an image dropped on the sort folders.
+        /// </summary>
+        public ICommand DropCommand
+        {
+            get
+            {
+                if (dropCommand == null)
+                {
+                    dropCommand = new RelayCommand<DragEventArgs>(Drop);
+                }
+
+                return dropCommand;
+            }
+        }
+        #endregion
+
+        #endregion
+
         #region Properties
         private string imageFolderName;
         /// <summary>
@@ -46,6 +95,35 @@ namespace Organizer.ViewModels
         #endregion
 
         #region Methods
+        /// <summary>
+        /// Lets the user choose a folder and adds it to the end of SortFolders, so that it gets the
+        /// next free key.
+        /// </summary>
+        private void AddFolder()
+        {
+            var folderBrowserDialog = new FolderBrowserDialog()
+            {
+                BrowseFiles = false
+            };
+            if (folderBrowserDialog.ShowDialog() == true)
+            {
+                SortFolders.Add(folderBrowserDialog.SelectedPath);
+                IsDirty = true;
+            }
+        }
+
+        /// <summary>
+        /// Runs while MainViewModel's DoDragDrop runs. Sets Target to the sort folder dropped on,
+        /// the path that is the DataContext of the element under the drop, or to null where the
+        /// drop is on no folder. The Move effect is left as it is, so DoDragDrop returns it.
+        /// </summary>
+        private void Drop(DragEventArgs e)
+        {
+            FrameworkElement element = e.OriginalSource as FrameworkElement;
+            string path = element != null ? element.DataContext as string : null;
+            Target = path != null ? new SortFolder(path) : null;
+        }
+
         /// <summary>
         /// Writes the project file: the image folder, then the sort folders in order.
         /// </summary>
