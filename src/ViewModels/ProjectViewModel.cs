@@ -64,15 +64,7 @@ namespace Organizer.ViewModels
         /// <summary>
         /// The folder of images to sort.
         /// </summary>
-        public string ImageFolderName
-        {
-            get { return imageFolderName; }
-            set
-            {
-                imageFolderName = value;
-                OnPropertyChanged("ImageFolderName");
-            }
-        }
+        public string ImageFolderName { get { return imageFolderName; } set { imageFolderName = value; } }
 
         private ObservableCollection<string> sortFolders = new ObservableCollection<string>();
         /// <summary>
