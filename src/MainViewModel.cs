@@ -974,13 +974,14 @@ namespace Organizer.ViewModels
         /// <summary>
         /// Rebuilds ImageList from the files directly in folderPath, without subfolders. Only png,
         /// jpg, jpeg, gif, bmp and tif are kept, and the extension check is not case sensitive.
-        /// currentImageIndex is not reset, so the first image shown is at the old index, or none if
-        /// that index is out of range.
+        /// currentImageIndex is reset, so the first image of the new folder is shown.
         /// </summary>
         private void LoadImageList(string folderPath)
         {
             ImageList.Clear();
+            currentImageIndex = 0;
             CurrentImage = null;
+            OnPropertyChanged("CurrentImage");
 
             if (CurrentFolderTB != folderPath)
                 CurrentFolderTB = folderPath;
@@ -1100,7 +1101,7 @@ namespace Organizer.ViewModels
             if (file.Exists && !checkFile.Exists)
             {
                 // The shown image is cleared before the move. When LoadImage returns null below,
-                // CurrentImage stays null but no change notification is raised.
+                // CurrentImage stays null and the view is told, so it shows no image.
                 CurrentImage = null;
                 try
                 {
@@ -1115,6 +1116,10 @@ namespace Organizer.ViewModels
                         {
                             messageBoxService.Show("Error Moving File", "Error!", MessageBoxButton.OK, MessageBoxImage.Error);
                         }
+                        // The file is still in the image folder: it stays in the list and is shown
+                        // again.
+                        CurrentImage = LoadImage();
+                        return;
                     }
 
 
@@ -1126,9 +1131,8 @@ namespace Organizer.ViewModels
                 }
 
 
-                // This removes the entry even when File.Move failed above and the file is still on
-                // disk. It assumes currentImageIndex points at the file that was passed in, which
-                // holds for KeyDown because it moves CurrentImage.
+                // Reached only when File.Move succeeded. It assumes currentImageIndex points at the
+                // file that was passed in, which holds for KeyDown because it moves CurrentImage.
                 ImageList.RemoveAt(currentImageIndex);
                 // Clamps to the new last entry after removing the tail item. When the list becomes
                 // empty this gives -1, and LoadImage then returns null.
@@ -1138,9 +1142,8 @@ namespace Organizer.ViewModels
                 if (load != null)
                 {
                     CurrentImage = load;
-
-                    OnPropertyChanged("CurrentImage");
                 }
+                OnPropertyChanged("CurrentImage");
 
                 if (ImageList.Count > 0)
                 {
