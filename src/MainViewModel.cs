@@ -874,13 +874,12 @@ namespace Organizer.ViewModels
                 default: break;
             }
 
-            if (Match && CurrentImage != null)
+            if (Match && CurrentImage != null && id < projectVM.SortFolders.Count)
             {
                 string localPath = ((BitmapImage)CurrentImage).UriSource.LocalPath;
                 FileInfo fileinfo = new FileInfo(localPath);
-                // id can be as high as 35 for the letter Z, so SortFolders must hold an entry for
-                // every key that can match. The move always applies to the image at
-                // currentImageIndex.
+                // id can be as high as 35 for the letter Z. A key with no sort folder does nothing.
+                // The move always applies to the image at currentImageIndex.
                 MoveFile(fileinfo, projectVM.SortFolders[id]);
             }
 
