@@ -1101,6 +1101,7 @@ namespace Organizer.ViewModels
             {
                 // The shown image is cleared before the move. When LoadImage returns null below,
                 // CurrentImage stays null and the view is told, so it shows no image.
+                BitmapImage shown = CurrentImage;
                 CurrentImage = null;
                 try
                 {
@@ -1115,9 +1116,9 @@ namespace Organizer.ViewModels
                         {
                             messageBoxService.Show("Error Moving File", "Error!", MessageBoxButton.OK, MessageBoxImage.Error);
                         }
-                        // The file is still in the image folder: it stays in the list and is shown
-                        // again.
-                        CurrentImage = LoadImage();
+                        // The file is still in the image folder: it stays in the list and stays
+                        // shown.
+                        CurrentImage = shown;
                         return;
                     }
 
