@@ -710,7 +710,7 @@ namespace Organizer.ViewModels
             if (img != null && e.LeftButton == MouseButtonState.Pressed)
             {
                 var data = new DataObject(typeof(System.Windows.Media.ImageSource), img.Source);
-                var dragDropEffects = DragDrop.DoDragDrop((DependencyObject)img, data, DragDropEffects.Move);
+                var dragDropEffects = DragDrop.DoDragDrop(img, data, DragDropEffects.Move);
 
                 if (dragDropEffects == DragDropEffects.Move)
                 {
@@ -818,7 +818,7 @@ namespace Organizer.ViewModels
                 }
             }
 
-            if (((int?)numberPressed).HasValue)
+            if (numberPressed.HasValue)
             {
                 for (int i = 0; i < alphaIndex.Length; i++)
                 {
@@ -876,7 +876,7 @@ namespace Organizer.ViewModels
 
             if (Match && CurrentImage != null && id < projectVM.SortFolders.Count)
             {
-                string localPath = ((BitmapImage)CurrentImage).UriSource.LocalPath;
+                string localPath = CurrentImage.UriSource.LocalPath;
                 FileInfo fileinfo = new FileInfo(localPath);
                 // id can be as high as 35 for the letter Z. A key with no sort folder does nothing.
                 // The move always applies to the image at currentImageIndex.
