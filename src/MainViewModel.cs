@@ -656,9 +656,7 @@ namespace Organizer.ViewModels
             if (currentImageIndex > ImageList.Count - 1)
                 currentImageIndex = 0;
 
-            BitmapImage load = LoadImage();
-
-                CurrentImage = load;
+            CurrentImage = LoadImage();
 
 
             OnPropertyChanged("CurrentImage");
@@ -673,8 +671,7 @@ namespace Organizer.ViewModels
             currentImageIndex--;
             if (currentImageIndex < 0)
                 currentImageIndex = ImageList.Count - 1;
-            BitmapImage load = LoadImage();
-                CurrentImage = load;
+            CurrentImage = LoadImage();
 
 
             OnPropertyChanged("CurrentImage");
@@ -718,8 +715,7 @@ namespace Organizer.ViewModels
                     // runs. It is reset to null only after a successful move.
                     if (projectVM.Target != null)
                     {
-                        string localPath = ((BitmapImage)img.Source).UriSource.LocalPath;
-                        FileInfo fileinfo = new FileInfo(localPath);
+                        FileInfo fileinfo = new FileInfo(((BitmapImage)img.Source).UriSource.LocalPath);
                         // Dropping onto the folder that already holds the file shows a message
                         // instead of moving it.
                         if (!fileinfo.DirectoryName.Equals(projectVM.Target.DirectoryInfo.FullName))
@@ -761,9 +757,7 @@ namespace Organizer.ViewModels
 
         public void MouseLeftButtonDown(MouseEventArgs e)
         {
-            Image img = e.OriginalSource as Image;
-
-            CurrentImageBox = img;
+            CurrentImageBox = e.OriginalSource as Image;
 
         }
         public void MouseRightButtonDown(MouseEventArgs e)
@@ -876,8 +870,7 @@ namespace Organizer.ViewModels
 
             if (Match && CurrentImage != null && id < projectVM.SortFolders.Count)
             {
-                string localPath = CurrentImage.UriSource.LocalPath;
-                FileInfo fileinfo = new FileInfo(localPath);
+                FileInfo fileinfo = new FileInfo(CurrentImage.UriSource.LocalPath);
                 // id can be as high as 35 for the letter Z. A key with no sort folder does nothing.
                 // The move always applies to the image at currentImageIndex.
                 MoveFile(fileinfo, projectVM.SortFolders[id]);
@@ -906,7 +899,6 @@ namespace Organizer.ViewModels
                     st.ScaleY = 1;
 
                     TranslateTransform tt = (TranslateTransform)((TransformGroup)CurrentImageBox.RenderTransform).Children.First(tr => tr is TranslateTransform);
-                    Border borderImageContainer = CurrentImageBox.Parent as Border;
 
                     tt.X = 0;
                     tt.Y = 0;
@@ -925,7 +917,6 @@ namespace Organizer.ViewModels
                     st.ScaleY = 1;
 
                     TranslateTransform tt = (TranslateTransform)((TransformGroup)CurrentImageBox.RenderTransform).Children.First(tr => tr is TranslateTransform);
-                    Border borderImageContainer = CurrentImageBox.Parent as Border;
 
                     tt.X = 0;
                     tt.Y = 0;
