@@ -1096,29 +1096,19 @@ namespace Organizer.ViewModels
                 CurrentImage = null;
                 try
                 {
-                    try
-                    {
-                        File.Move(file.FullName, CopyPath);
-                    }
-                    catch
-                    {
-                        IMessageBoxService messageBoxService = GetService<IMessageBoxService>();
-                        if (messageBoxService != null)
-                        {
-                            messageBoxService.Show("Error Moving File", "Error!", MessageBoxButton.OK, MessageBoxImage.Error);
-                        }
-                        // The file is still in the image folder: it stays in the list and stays
-                        // shown.
-                        CurrentImage = shown;
-                        return;
-                    }
-
-
-
+                    File.Move(file.FullName, CopyPath);
                 }
-
-                finally
+                catch
                 {
+                    IMessageBoxService messageBoxService = GetService<IMessageBoxService>();
+                    if (messageBoxService != null)
+                    {
+                        messageBoxService.Show("Error Moving File", "Error!", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
+                    // The file is still in the image folder: it stays in the list and stays
+                    // shown.
+                    CurrentImage = shown;
+                    return;
                 }
 
 
