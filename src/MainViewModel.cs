@@ -18,9 +18,6 @@ namespace Organizer.ViewModels
 {
     public class MainViewModel : ViewModelBase
     {
-        //SETUP
-
-        //First: We'll create a constructor to initialize default values we'll use.
         #region constructor
         public MainViewModel()
         {
@@ -47,7 +44,6 @@ namespace Organizer.ViewModels
 
         #endregion
 
-        //Second Create Default Commands
         #region Commands
 
         #region ExitCommand
