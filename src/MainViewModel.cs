@@ -380,8 +380,8 @@ namespace Organizer.ViewModels
         #region Properties
 
         #region strings
-        private string currentfileName;
-        public string CurrentFileName { get { return currentfileName; } set { currentfileName = value; } }
+        private string currentFileName;
+        public string CurrentFileName { get { return currentFileName; } set { currentFileName = value; } }
 
         private string currentFolderTB;
         public string CurrentFolderTB { get { return currentFolderTB; } set { currentFolderTB = value; } }
