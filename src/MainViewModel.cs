@@ -1115,11 +1115,7 @@ namespace Organizer.ViewModels
                 // empty this gives -1, and LoadImage then returns null.
                 if (currentImageIndex >= ImageList.Count)
                     currentImageIndex = ImageList.Count - 1;
-                BitmapImage load = LoadImage();
-                if (load != null)
-                {
-                    CurrentImage = load;
-                }
+                CurrentImage = LoadImage();
                 OnPropertyChanged("CurrentImage");
 
                 if (ImageList.Count > 0)
